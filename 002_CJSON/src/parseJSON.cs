@@ -1,0 +1,12 @@
+/*
+ * Holds two string fields, clicked and installed, with no behaviour.
+ */
+using UnityEngine.Networking;
+using UnityEngine;
+
+public class parseJSON
+{
+    public string clicked;
+    public string installed;
+
+}
