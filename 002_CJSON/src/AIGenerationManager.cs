@@ -61,7 +61,7 @@ public class AIGenerationManager : MonoBehaviour
 		// _aiList.
 		_aiList.Remove(_mloadedAI);
 		int _targetAICount = UnityEngine.Random.Range(0, _targetList.Count);
-		if(_myAIManager._typeOfAI == eTYPE_OF_AI._PARABOLIC)
+		if(_myAIManager._typeOfAI == AIManager._aiType.NORMAL)
 		{
 			// The computed speed is applied along the spawn point's forward direction, which Init
 			// tilted upward by _angle.
