@@ -6,6 +6,7 @@ public class LoadingSceneTest : MonoBehaviour {
     void Start()
     {
         ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Hide_Banner_Ads, string.Empty, null);
+        LoadGamePlayIos();
     }
 
     void LoadGamePlayIos()
