@@ -31,7 +31,7 @@ public class CircularProgressBar : MonoBehaviour {
                 lifeBar.material.SetFloat("_Cutoff", Mathf.InverseLerp(_fTotalDuration, 0, mfCurrentDuration));
             }
 
-            if (mfCurrentDuration >= _fTotalDuration)
+            if (mfCurrentDuration >= _fTotalDuration || Mathf.Approximately(mfCurrentDuration, _fTotalDuration))
                 _superFlickManager.DisablePowerUp();
 
         }
