@@ -31,8 +31,8 @@ namespace UnityEngine
         // Forgets every object, scene, pending call and setting: each test starts from here.
         public static void Reset()
         {
-            foreach (GameObject go in s_Objects) go.m_Destroyed = true;
-            s_Objects.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_ToDestroy.Clear(); s_Scenes.Clear();
+            DestroyAll();
+            s_Scenes.Clear();
             s_PendingLevel = null;
             QuitRequested = false;
             LoadedLevelName = null;
@@ -40,7 +40,6 @@ namespace UnityEngine
             Time.Reset();
             Input.Feed(Vector3.zero, false);
             Input.EndFrame();
-            Physics.Reset();
             PlayerPrefs.Open(null);
             AudioListener.volume = 1f;
             RenderSettings.ambientLight = Color.white;
@@ -219,6 +218,17 @@ namespace UnityEngine
             s_Objects.Remove(go);
         }
 
+        static void DestroyAll()
+        {
+            foreach (GameObject go in s_Objects)
+            {
+                go.m_Destroyed = true;
+                foreach (Component c in go.m_Components) c.m_Destroyed = true;
+            }
+            s_Objects.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_ToDestroy.Clear();
+            Physics.Reset();
+        }
+
         internal static void RequestLevel(object level) { s_PendingLevel = level; }
 
         // Loads a registered scene at once; the start and the tests begin with this.
@@ -238,9 +248,7 @@ namespace UnityEngine
                 Console.WriteLine("Scene '" + level + "' couldn't be loaded because it has not been registered.");
                 return;
             }
-            foreach (GameObject go in s_Objects) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
-            s_Objects.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_ToDestroy.Clear();
-            Physics.Reset();
+            DestroyAll();
             Application.loadedLevel = scene.Key;
             LoadedLevelName = scene.Value.Key;
             Console.WriteLine("scene: " + scene.Key + " " + LoadedLevelName);
