@@ -74,10 +74,10 @@ public static class Program
         return ((T[])UnityEngine.Object.FindObjectsOfType(typeof(T))).Where(e => e.enabled).ToArray();
     }
 
-    // What the screen shows: the scene, the open screen, the GUI items, the game and its birds and eggs.
+    // What the screen shows: the scene and its light, the open screen, the GUI items, the game and its birds and eggs.
     static void Show()
     {
-        Console.WriteLine("scene: " + Engine.LoadedLevelName);
+        Console.WriteLine("scene: " + Engine.LoadedLevelName + ", light " + RenderSettings.ambientLight);
         foreach (GUIItemsManager screen in (GUIItemsManager[])UnityEngine.Object.FindObjectsOfType(typeof(GUIItemsManager)))
             if (screen.transform.parent == null && screen.name.EndsWith("(Clone)") && screen.meState != eGUI_ITEMS_MANAGER_STATE.Exiting)
                 Console.WriteLine("screen: " + screen.name + " " + screen.meState);

@@ -202,7 +202,7 @@ public static class Scenes
         Add<SphereCollider>(slowMotion).radius = 1.5f;
         Add<SlowMotionIcon>(slowMotion)._speed = 5f;
         Add<PowerUpCollectControls>(slowMotion)._swipeDistance = 30f;
-        Add<RotateObjectHandler>(slowMotion);
+        Add<RotateObjectHandler>(Obj("Spinner", slowMotion.transform));
         PowerUpsCreationManager creation = Add<PowerUpsCreationManager>(Obj("PowerUpsCreationManager"));
         creation._aiGenerationFrequency = frequency;
         creation._powerUpIcons = new[] { slowMotion };
