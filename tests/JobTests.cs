@@ -303,6 +303,6 @@ public class JobTests
         Play.Wait(0.3f);
         GameObject icon = GameObject.Find("SlowMotion(Clone)");
         Assert.NotNull(icon);
-        Assert.NotEqual(0f, icon.transform.eulerAngles.y);
+        Assert.NotEqual(0f, icon.transform.Find("Spinner").eulerAngles.y);
     }
 }

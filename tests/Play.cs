@@ -23,7 +23,6 @@ public static class Play
         ExternalInterfaceHandler.Instance.BuildType = build;
         Scenes.Register(adsConfig);
         Engine.LoadLevel(scene);
-        Engine.Step();
     }
 
     // The arcade or tournament scene with a game running.
