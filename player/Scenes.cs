@@ -194,6 +194,9 @@ public static class Scenes
         superFlick._normalFlick = flick;
         superFlick._circularBar = bar;
         superFlick._attemptsIcons = new[] { icon.gameObject, count.gameObject };
+        // The icons show once a game starts.
+        icon.gameObject.SetActive(false);
+        count.gameObject.SetActive(false);
         superFlick._progressBar = ironBoard.transform;
         superFlick._trailManager = trail;
         Add<PowerUpsHandler>(Obj("PowerUpsHandler"))._superFlickManager = superFlick;

@@ -42,7 +42,6 @@ namespace UnityEngine
             Input.EndFrame();
             PlayerPrefs.Open(null);
             AudioListener.volume = 1f;
-            RenderSettings.ambientLight = Color.white;
             Random.InitState(0);
         }
 
@@ -227,6 +226,7 @@ namespace UnityEngine
             }
             s_Objects.Clear(); s_Invokes.Clear(); s_Routines.Clear(); s_ToDestroy.Clear();
             Physics.Reset();
+            RenderSettings.ambientLight = Color.white;
         }
 
         internal static void RequestLevel(object level) { s_PendingLevel = level; }
