@@ -341,6 +341,7 @@ public static class Scenes
         over._ImageArr = HelpTextures();
         over._SoundImageArr = SoundTextures();
         over._CurrentScore = Text(screen, "CurrentScore", 0.5f, 0.82f);
+        Add<FontSizeManager>(over._CurrentScore.gameObject);
         over.TeleKins = new[] { Text(screen, "TextTelknsLeft", 0.8f, 0.24f).gameObject };
         return screen;
     }
@@ -413,6 +414,7 @@ public static class Scenes
         FentaNorMyGameOverScreen over = ScreenPrefab<FentaNorMyGameOverScreen>("FentanorGameOverScreen", out GameObject screen);
         over.buttonPressClip = Clip("ButtonPress");
         over._CurrentScore = Text(screen, "CurrentScore", 0.5f, 0.8f);
+        Add<FontSizeManager>(over._CurrentScore.gameObject);
         // The replay button shows only when the tournament allows it.
         over._PlayButton = Button(screen, "PlayAgain", 0.5f, 0.6f).gameObject;
         over._PlayButton.SetActive(false);

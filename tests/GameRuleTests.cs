@@ -205,8 +205,7 @@ public class GameRuleTests
         Assert.Equal(0, PlayerPrefs.GetInt("Help"));
         Play.Tap("PlayAgain");
         Assert.True(Play.Shows("TutorialPage1(Clone)"));
-        Play.Find<TutorialPage1>()._screenManager.LoadScreen("GameOverScreen2");
-        Play.Wait(0.1f);
+        Play.Open("GameOverScreen2");
         Play.Key();
         Assert.Equal(Scenes.ArcadeName, Engine.LoadedLevelName);
         Assert.Equal(StatusOfGame._gameStates.NOT_STARTED, StatusOfGame.instance._currentState);

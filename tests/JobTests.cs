@@ -12,7 +12,7 @@ public class JobTests
 {
     public static string Settings(string json)
     {
-        string file = Path.GetTempFileName();
+        string file = Path.Combine(Path.GetTempPath(), "ads-settings.json");
         File.WriteAllText(file, json);
         return new Uri(file).AbsoluteUri;
     }
@@ -80,8 +80,7 @@ public class JobTests
         Assert.True(Play.Shows("TutorialPage2(Clone)"));
         Play.Tap("NextPage");
         Assert.True(Play.Shows("MyMainPage(Clone)"));
-        GameManager.instance._ScreenManager.LoadScreen("TutorialMain");
-        Play.Wait(0.1f);
+        Play.Open("TutorialMain");
         Play.Tap("StartGame");
         Assert.Equal(StatusOfGame._gameStates.RUNNING, StatusOfGame.instance._currentState);
         Assert.True(Play.Shows("PauseButton(Clone)"));
@@ -230,8 +229,7 @@ public class JobTests
     {
         Play.Start(Scenes.Arcade);
         Play.Wait(0.1f);
-        GameManager.instance._ScreenManager.LoadScreen("Settings");
-        Play.Wait(0.6f);
+        Play.Open("Settings");
         Assert.True(Play.Shows("OptOutOn"));
         Play.Tap("OptOutOn");
         Assert.True(ExternalInterfaceHandler.Instance.IsMicOn);

@@ -92,17 +92,14 @@ public class MenuRuleTests
     {
         Play.Start(Scenes.Arcade);
         Play.Wait(0.5f);
-        ScreenManager screens = GameManager.instance._ScreenManager;
-        screens.LoadScreen("TutorialPage1");
-        Play.Wait(0.1f);
+        Play.Open("TutorialPage1");
         Play.Key();
         Assert.True(Play.Shows("TutorialPage2(Clone)"));
         Play.Wait(0.1f);
         Play.Key();
         Assert.True(Play.Shows("MyMainPage(Clone)"));
-        screens._screens.First(s => s.name == "TutorialMain").GetComponent<TutorialPage3>()._ePageType = TutorialPage3.ePageType.OnInfoPage;
-        screens.LoadScreen("TutorialMain");
-        Play.Wait(0.1f);
+        GameManager.instance._ScreenManager._screens.First(s => s.name == "TutorialMain").GetComponent<TutorialPage3>()._ePageType = TutorialPage3.ePageType.OnInfoPage;
+        Play.Open("TutorialMain");
         Assert.Equal("Home", GameObject.Find("StartGame").GetComponent<GUITexture>().texture.name);
         Assert.False(Play.Shows("TutorialsOn") || Play.Shows("TutorialsOff"));
         Play.Key();
@@ -164,8 +161,7 @@ public class MenuRuleTests
     {
         Play.Start(Scenes.Arcade);
         Play.Wait(0.1f);
-        GameManager.instance._ScreenManager.LoadScreen("Settings");
-        Play.Wait(0.1f);
+        Play.Open("Settings");
         NativeDevice.Request("MicStatus", "1");
         Play.Wait(0.5f);
         Assert.True(Play.Shows("OptOutOff"));
@@ -196,8 +192,7 @@ public class MenuRuleTests
         Assert.True(Play.Shows("RemoveAdds"));
         StatusOfGame.instance.OnGameRestart();
         StatusOfGame.instance._currentState = StatusOfGame._gameStates.RUNNING;
-        GameManager.instance._ScreenManager.LoadScreen("Revive");
-        Play.Wait(0.1f);
+        Play.Open("Revive");
         Play.Tap("PowerUpPurchase");
         Assert.Equal(3, Play.Log.Split('\n').Count(l => l.StartsWith("device: InAppConsumable 1")));
         Assert.Equal("5", GameObject.Find("Revive(Clone)/TextTelknsLeft").GetComponent<GUIText>().text);
@@ -223,8 +218,7 @@ public class MenuRuleTests
         Assert.Equal("SoundOn", GameObject.Find("GameOverScreen2(Clone)/SoundImage").GetComponent<GUITexture>().texture.name);
         Play.Tap("SoundButton");
         Assert.Equal(1, PlayerPrefs.GetInt("StdBirdsSounds"));
-        GameManager.instance._ScreenManager.LoadScreen("Settings");
-        Play.Wait(0.1f);
+        Play.Open("Settings");
         Assert.Equal("SoundOff", GameObject.Find("Settings(Clone)/SoundImage").GetComponent<GUITexture>().texture.name);
         PlayerPrefs.SetInt("StdBirdsSounds", 2);
         Play.Tap("SoundButton");

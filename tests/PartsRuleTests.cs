@@ -151,8 +151,7 @@ public class PartsRuleTests
         }
         Assert.Equal(0.3f, lowest, 3);
         Assert.Equal(0.7f, highest, 3);
-        GameManager.instance._ScreenManager.LoadScreen("PauseScreen");
-        Play.Wait(0.1f);
+        Play.Open("PauseScreen");
         Assert.False(Play.Shows("InAppOffer"));
         twoDprojection projection = Play.Find<twoDprojection>();
         Vector3 egg = Camera.main.WorldToScreenPoint(projection.transform.position);

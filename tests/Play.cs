@@ -36,6 +36,13 @@ public static class Play
     }
 
     public static void Wait(float seconds) { Engine.Run(seconds); }
+
+    // Opens a screen as the start's "open" does, and lets it start.
+    public static void Open(string screen)
+    {
+        GameManager.instance._ScreenManager.LoadScreen(screen);
+        Wait(0.1f);
+    }
     public static void Tap(string name) { Program.Tap(name); }
 
     public static void Key()
