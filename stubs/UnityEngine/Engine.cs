@@ -110,14 +110,7 @@ namespace UnityEngine
             return !c.m_Destroyed && !c.gameObject.m_Destroyed && !c.gameObject.IsPrefab && c.gameObject.activeInHierarchy;
         }
 
-        static List<MonoBehaviour> Behaviours()
-        {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject go in s_Objects.ToArray())
-                foreach (Component c in go.m_Components)
-                    if (c is MonoBehaviour b && b.m_Awoken && IsLive(b)) list.Add(b);
-            return list;
-        }
+        static MonoBehaviour[] Behaviours() { return Live<MonoBehaviour>().Where(b => b.m_Awoken).ToArray(); }
 
         internal static IEnumerable<T> Live<T>() where T : Component
         {
