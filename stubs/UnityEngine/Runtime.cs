@@ -104,8 +104,8 @@ namespace UnityEngine
         {
             s_File = file;
             s_Values.Clear();
-            if (file == null || !System.IO.File.Exists(file)) return;
-            foreach (string[] f in System.IO.File.ReadAllLines(file).Select(l => l.Split('\t')).Where(f => f.Length == 3))
+            if (file == null || !File.Exists(file)) return;
+            foreach (string[] f in File.ReadAllLines(file).Select(l => l.Split('\t')).Where(f => f.Length == 3))
                 s_Values[f[0]] = f[1] == "float" ? (object)float.Parse(f[2], CultureInfo.InvariantCulture) : int.Parse(f[2], CultureInfo.InvariantCulture);
         }
 
@@ -119,7 +119,7 @@ namespace UnityEngine
         {
             s_Values[key] = value;
             if (s_File == null) return;
-            System.IO.File.WriteAllLines(s_File, s_Values.Select(p => p.Key + "\t" + (p.Value is float ? "float" : "int") + "\t"
+            File.WriteAllLines(s_File, s_Values.Select(p => p.Key + "\t" + (p.Value is float ? "float" : "int") + "\t"
                 + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
         }
     }
@@ -139,7 +139,7 @@ namespace UnityEngine
             {
                 Uri uri = new Uri(url);
                 if (uri.IsFile)
-                    text = System.IO.File.ReadAllText(uri.LocalPath);
+                    text = File.ReadAllText(uri.LocalPath);
                 else
                 {
                     HttpResponseMessage response = s_Client.GetAsync(uri).GetAwaiter().GetResult();
