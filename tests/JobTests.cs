@@ -48,8 +48,7 @@ public class JobTests
     [Fact]
     public void J03_ModeMenu()
     {
-        Play.Start(Scenes.MainScene);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.MainScene);
         Play.Tap("SoundButton");
         Assert.Equal(1, PlayerPrefs.GetInt("StdBirdsSounds"));
         Assert.Equal(0f, AudioListener.volume);
@@ -61,8 +60,7 @@ public class JobTests
     [Fact]
     public void J04_HomeScreenStartsTheGame()
     {
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Play.Tap("PlayButton");
         Assert.Equal(StatusOfGame._gameStates.RUNNING, StatusOfGame.instance._currentState);
         Assert.True(Play.Shows("PauseButton(Clone)"));
@@ -72,8 +70,7 @@ public class JobTests
     [Fact]
     public void J05_Tutorials()
     {
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Play.Tap("HelpButton");
         Assert.True(Play.Shows("TutorialPage1(Clone)"));
         Play.Tap("NextPage");
@@ -204,8 +201,7 @@ public class JobTests
     [Fact]
     public void J13_TournamentMode()
     {
-        Play.Start(Scenes.MainScene);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.MainScene);
         Play.Tap("MultiplayerMode");
         Assert.Equal(Scenes.TournamentName, Engine.LoadedLevelName);
         Play.Wait(1.1f);

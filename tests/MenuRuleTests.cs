@@ -27,8 +27,7 @@ public class MenuRuleTests
     [Fact]
     public void ModeMenuButtonsAndBackKey()
     {
-        Play.Start(Scenes.MainScene, null, eEXTERNAL_Build_Type.Custom);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.MainScene, eEXTERNAL_Build_Type.Custom);
         Assert.False(Play.Shows("MoreGames"));
         Play.Tap("TutorialsOn");
         Assert.Equal(1, PlayerPrefs.GetInt("Tutorials"));
@@ -38,8 +37,7 @@ public class MenuRuleTests
         Assert.Contains("device: Show_Score", Play.Log);
         Play.Key();
         Assert.True(Engine.QuitRequested);
-        Play.Start(Scenes.MainScene);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.MainScene);
         Play.Tap("HelpButton");
         Assert.True(Play.Shows("TutorialPage1(Clone)"));
         Play.Tap("NextPage");
@@ -62,8 +60,7 @@ public class MenuRuleTests
         Assert.Contains("device: Show_Score", Play.Log);
         Play.Key();
         Assert.Contains("device: ApplicationQuit", Play.Log);
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Play.Tap("Back");
         Assert.Equal("MainScene", Engine.LoadedLevelName);
     }
@@ -71,8 +68,7 @@ public class MenuRuleTests
     [Fact]
     public void TheTournamentHomeWaitsForItsBackButtonAndTeachesFirst()
     {
-        Play.Start(Scenes.Tournament);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Tournament);
         Assert.False(Play.Shows("SoundButton") || Play.Shows("BestScore"));
         Assert.Equal(1, PlayerPrefs.GetInt("FentanorSuperFlick"));
         Play.Tap("Back");
@@ -90,8 +86,7 @@ public class MenuRuleTests
     [Fact]
     public void TutorialPagesBackKeysAndTheInfoPage()
     {
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Play.Open("TutorialPage1");
         Play.Key();
         Assert.True(Play.Shows("TutorialPage2(Clone)"));
@@ -201,8 +196,7 @@ public class MenuRuleTests
     [Fact]
     public void EveryScreenShares0ForSoundOnAnd1ForMuted()
     {
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Play.Tap("SoundButton");
         Assert.Equal("SoundOff", GameObject.Find("MyMainPage(Clone)/SoundImage").GetComponent<GUITexture>().texture.name);
         Assert.Equal(0f, AudioListener.volume);

@@ -88,8 +88,7 @@ public class PartsRuleTests
     [Fact]
     public void AdsAreInitialisedOnceAndShownOnReturnOnlyFromMenus()
     {
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Engine.LoadLevel(Scenes.Arcade);
         Play.Wait(0.5f);
         Assert.Single(Play.Log.Split('\n'), l => l.StartsWith("device: Initialize"));
@@ -190,8 +189,7 @@ public class PartsRuleTests
     [Fact]
     public void ButtonsClickOnlyWhenEnabledPressedAndReleasedOnThem()
     {
-        Play.Start(Scenes.MainScene);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.MainScene);
         GUITexture sound = GameObject.Find("SoundButton").GetComponent<GUITexture>();
         Vector3 centre = sound.GetScreenRect().center;
         Play.Touch(centre, true);
@@ -214,8 +212,7 @@ public class PartsRuleTests
     [Fact]
     public void AScreenSettlesWhenItsItemsArriveAndLeavesAfterThem()
     {
-        Play.Start(Scenes.Arcade);
-        Play.Wait(0.5f);
+        Play.Home(Scenes.Arcade);
         Play.Tap("PlayButton");
         MyInGameElements hud = Play.Find<MyInGameElements>();
         Assert.Equal(eGUI_ITEMS_MANAGER_STATE.Entering, hud.meState);

@@ -25,12 +25,18 @@ public static class Play
         Engine.LoadLevel(scene);
     }
 
+    // A scene with its first screen settled.
+    public static void Home(int scene, eEXTERNAL_Build_Type build = eEXTERNAL_Build_Type.Free)
+    {
+        Start(scene, null, build);
+        Wait(0.5f);
+    }
+
     // The arcade or tournament scene with a game running.
     public static void Game(int scene = Scenes.Arcade)
     {
-        Start(scene);
+        Home(scene);
         PlayerPrefs.SetInt("Tutorials", 1);
-        Wait(0.5f);
         Program.Tap("PlayButton");
         Wait(0.5f);
     }
