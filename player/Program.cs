@@ -31,8 +31,8 @@ public static class Program
             {
                 case "wait": Engine.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "tap": Tap(w[1]); break;
-                case "down": Touch(w, true); break;
-                case "move": Touch(w, true); break;
+                case "down":
+                case "move": Touch(w); break;
                 case "up": Input.Feed(Input.mousePosition, false); Engine.Step(); break;
                 case "key": Input.FeedKey(KeyCode.Escape); Engine.Step(); break;
                 // No script opens the settings screen (OptOutManager's): this stands for its button.
@@ -51,9 +51,10 @@ public static class Program
         return 0;
     }
 
-    static void Touch(string[] w, bool touching)
+    // The finger touches at pixel X, Y for a frame.
+    static void Touch(string[] w)
     {
-        Input.Feed(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0f), touching);
+        Input.Feed(new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0f), true);
         Engine.Step();
     }
 
