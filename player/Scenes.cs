@@ -226,7 +226,7 @@ public static class Scenes
 
         ScreenManager screens = Screens("MyMainPage", HomePage(tournament), InGame(), PauseScreen(), GameOverScreen(), Revive(),
             Counter("CounterScreen3"), Counter("CounterScreen2"), Counter("CounterScreen1"), Counter("CounterScreenGo"),
-            TutorialPage1(), TutorialPage2(), TutorialMain(), TournamentPauseScreen(), TournamentGameOverScreen(), Settings());
+            TutorialPage1(), TutorialPage2(), TutorialMain(), TournamentPauseScreen(), TournamentGameOverScreen(), Settings(), AreYouSure());
         manager._ScreenManager = screens;
         Add<PauseOnAdds>(Obj("PauseOnAdds"))._screenManager = screens;
         status._screenManager = screens;
@@ -434,6 +434,15 @@ public static class Scenes
         Button(screen, "MenuButton", 0.5f, 0.4f);
         settings._SoundImage = Image(screen, "SoundImage", 0.2f, 0.5f);
         settings._SoundImageArr = SoundTextures();
+        return screen;
+    }
+
+    // The tournament home's Back asks before leaving the tournament.
+    static GameObject AreYouSure()
+    {
+        ScreenPrefab<MyAreYouSureScreen>("AreYouSure", out GameObject screen);
+        Button(screen, "Yes", 0.4f, 0.5f);
+        Button(screen, "No", 0.6f, 0.5f);
         return screen;
     }
 

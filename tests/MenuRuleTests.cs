@@ -75,12 +75,21 @@ public class MenuRuleTests
         Assert.DoesNotContain("AreYouSure", Play.Log);
         Play.Wait(1.6f);
         Play.Tap("Back");
-        Assert.Contains("ScreenManager: no screen named AreYouSure", Play.Log);
-        Assert.True(Play.Shows("MyMainPage(Clone)"));
         Assert.Equal(0, PlayerPrefs.GetInt("ScreenHome"));
+        Play.Wait(0.1f);
+        Play.Key();
+        Assert.True(Play.Shows("MyMainPage(Clone)"));
+        Play.Wait(0.1f);
+        Play.Tap("Back");
+        Play.Wait(0.1f);
+        Play.Tap("No");
+        Assert.False(Play.Shows("AreYouSure(Clone)"));
         Play.Tap("PlayButton");
         Assert.True(Play.Shows("TutorialMain(Clone)"));
         Assert.Equal(StatusOfGame._gameStates.NOT_STARTED, StatusOfGame.instance._currentState);
+        Play.Open("AreYouSure");
+        Play.Tap("Yes");
+        Assert.Equal("MainScene", Engine.LoadedLevelName);
     }
 
     [Fact]
