@@ -258,7 +258,6 @@ public static class Scenes
         home._BackButton.GetComponent<GUIItemButton>().enabled = !tournament;
         home._TutorialsOn = Button(page, "TutorialsOn", 0.5f, 0.4f).gameObject;
         home._TutorialsOff = Button(page, "TutorialsOff", 0.5f, 0.4f).gameObject;
-        home._TutorialsOff.SetActive(false);
         home._GameCenter = Image(page, "GameCenter", 0.2f, 0.72f);
         home._HelpImage = Image(page, "HelpImage", 0.2f, 0.64f);
         home._SoundImage = Image(page, "SoundImage", 0.2f, 0.56f);

@@ -52,10 +52,12 @@ public class MenuRuleTests
     {
         Play.Start(Scenes.Arcade);
         PlayerPrefs.SetInt("DB_BestScore", 1200);
+        PlayerPrefs.SetInt("Tutorials", 1);
         Play.Wait(0.5f);
         Assert.Equal("1200", GameObject.Find("MyMainPage(Clone)/BestScore").GetComponent<GUIText>().text);
-        Play.Tap("TutorialsOn");
-        Assert.Equal(1, PlayerPrefs.GetInt("Tutorials"));
+        Assert.False(Play.Shows("TutorialsOn"));
+        Play.Tap("TutorialsOff");
+        Assert.Equal(0, PlayerPrefs.GetInt("Tutorials"));
         Play.Tap("StatsButton");
         Assert.Contains("device: Show_Score", Play.Log);
         Play.Key();

@@ -93,6 +93,7 @@ public class MyHomeScreenManager : GUIItemsManager
 			Invoke("PlayButtonEnable",0.04f);
 			_PlayBtn.texture = _PlayTexture;
 		}
+		TutorialsPageEnable();
 	
 	}
 	
