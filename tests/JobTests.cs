@@ -27,6 +27,9 @@ public class JobTests
         Assert.Equal(1, PlayerPrefs.GetInt("GameAdsStatusUpdate"));
         Assert.Contains("device: Initialize", Play.Log);
         Assert.Equal("Splash", Engine.LoadedLevelName);
+        Play.Wait(1.5f);
+        Assert.True(Play.Shows("MyMainPage(Clone)"));
+        Assert.False(Play.Shows("RemoveAdds"));
     }
 
     [Fact]

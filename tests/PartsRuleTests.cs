@@ -137,9 +137,7 @@ public class PartsRuleTests
             Screen.width = 480;
         }
         Play.Start(Scenes.Arcade);
-        PlayerPrefs.SetInt("RemoveAds", 1);
         Play.Wait(0.1f);
-        Assert.False(Play.Shows("RemoveAdds"));
         GUITexture play = GameObject.Find("PlayButton").GetComponent<GUITexture>();
         float lowest = 1f, highest = 0f;
         for (int i = 0; i < 60; i++)

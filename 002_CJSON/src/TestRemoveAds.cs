@@ -9,7 +9,7 @@ public class TestRemoveAds : MonoBehaviour {
 
     void UpdateButton()
     {
-        switch (PlayerPrefs.GetInt("RemoveAds"))
+        switch (PlayerPrefs.GetInt("IsAdsRemoved"))
         {
             case 0:
                 _RemoveAdsButton.SetActive(true);
