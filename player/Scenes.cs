@@ -104,6 +104,7 @@ public static class Scenes
 
         // The eggs, each with its cracked egg.
         GameObject liquid = Prefab("EggLiquid");
+        liquid.tag = "CrackEgg";
         Add<GUITexture>(liquid).texture = Tex("EggLiquid");
         liquid.transform.localScale = new Vector3(0.2f, 0.1f, 1f);
         string[] colours = { "Red", "Blue", "White", "Green", "Pink" };

@@ -124,7 +124,7 @@ public class JobTests
         AIGenerationManager generation = StatusOfGame.instance._aiGenerationManager;
         while (generation._targetList.Count == 5) Engine.Step();
         Engine.Step();
-        Assert.Single(GameObject.FindGameObjectsWithTag("CrackEgg"));
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("CrackEgg").Length);
         Assert.True(Play.Shows("EggLiquid(Clone)"));
         Assert.True(Play.Shows("DiedBird(Clone)"));
         Assert.Equal(6, generation._aiList.Count + Play.Birds.Count(b => b.transform.position.z > -10f));
@@ -135,6 +135,8 @@ public class JobTests
         Play.Wait(0.1f);
         Assert.True(Play.Shows("GameOverScreen2(Clone)"));
         Assert.False(Play.Find<SuperFlickManager>().isActive);
+        Play.Tap("PlayAgain");
+        Assert.False(Play.Shows("EggLiquid(Clone)"));
     }
 
     [Fact]
