@@ -223,6 +223,10 @@ public class JobTests
         FentaNorHandler.Instance.FentaNorPlay();
         Play.Wait(2.1f);
         Assert.True(Play.Shows("FentanorGameOverScreen(Clone)/PlayAgain"));
+        FentaNorHandler.Instance.FentaNorShown();
+        Assert.False(Play.Shows("PlayAgain"));
+        FentaNorHandler.Instance.FentaNorHidden();
+        Assert.True(Play.Shows("PlayAgain"));
     }
 
     [Fact]

@@ -106,8 +106,8 @@ public class FentaNorHandler : MonoBehaviour
         Debug.Log("Sam Carter FentaNorHidden");
         if (mLowScoreReplayOption)
         {
-            GameObject.Find("FentanorGameOverScreen(Clone)").GetComponent<FentaNorMyGameOverScreen>().PlayButtonEnable();
             _PlayAgainLoad = true;
+            GameObject.Find("FentanorGameOverScreen(Clone)").GetComponent<FentaNorMyGameOverScreen>().PlayButtonEnable();
         }
         
     }
