@@ -150,6 +150,9 @@ public class JobTests
         Assert.Equal(4, PlayerPrefs.GetInt("SuperFlick"));
         Assert.Equal(new Vector3(-6.3f, 2f, 12f), superFlick._progressBar.position);
         Assert.Equal("PowerUpTrail", superFlick._trailManager._myTrail.material.mainTexture.name);
+        GameObject.Find("Backdrop").SetActive(false);
+        Play.Touch(new Vector3(240f, 790f, 0f), true);
+        Assert.DoesNotContain("Exception", Play.Log);
         Play.Wait(5.2f);
         Assert.False(superFlick._powerUpFlick.enabled);
         Assert.Equal("DefaultTrail", superFlick._trailManager._myTrail.material.mainTexture.name);

@@ -45,7 +45,7 @@ public class FlickOnPowerUp : MonoBehaviour
 				Physics.Raycast(ray.origin, ray.direction, out hit);
 				if(!_mIsAITouch)
 				{
-					if(hit.collider.tag == "AI")
+					if(hit.collider != null && hit.collider.tag == "AI")
 					{
 						_mIsAITouch = true;
 						_mStartTouchPosition = _mCurrentTouchPosition;
@@ -55,7 +55,7 @@ public class FlickOnPowerUp : MonoBehaviour
 
 				if(_mIsAITouch)
 				{
-					if(hit.collider.tag != "AI")
+					if(hit.collider != null && hit.collider.tag != "AI")
 					{
 						if((_mCurrentTouchPosition - _mStartTouchPosition).sqrMagnitude >= (swipeDistance*swipeDistance))
 						{
