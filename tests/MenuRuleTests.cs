@@ -12,6 +12,10 @@ public class MenuRuleTests
         Play.Wait(0.1f);
         Assert.False(PlayerPrefs.HasKey("IsAdsRemoved") || PlayerPrefs.HasKey("PaidVersion"));
         Assert.Equal(1, PlayerPrefs.GetInt("GameAdsStatusUpdate"));
+        Play.Start(0, JobTests.Settings("<html></html>"));
+        Play.Wait(0.1f);
+        Assert.Equal("Splash", Engine.LoadedLevelName);
+        Assert.False(PlayerPrefs.HasKey("IsAdsRemoved") || PlayerPrefs.HasKey("PaidVersion"));
         Play.Start(0, "file:///nowhere/ads.json");
         Play.Wait(0.1f);
         Assert.Equal("Splash", Engine.LoadedLevelName);

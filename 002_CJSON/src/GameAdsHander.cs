@@ -108,11 +108,18 @@ public class GameAdsHandler: MonoBehaviour
 		}
 		else if (jsonString.ToString() != "null") 
 		{
-			JsonData jsonvale = JsonMapper.ToObject(jsonString);
 			ParseJSON testobject  = new ParseJSON();
 
-			// GameAds, This is for Free and Paid game types
-			testobject._GameAds = jsonvale["ads"].ToString();
+			// GameAds, This is for Free and Paid game types. Text that is no JSON, or that lacks
+			// the field, leaves it empty, so both keys below stay unset and scene 1 still loads.
+			try
+			{
+				JsonData jsonvale = JsonMapper.ToObject(jsonString);
+				testobject._GameAds = jsonvale["ads"].ToString();
+			}
+			catch (Exception)
+			{
+			}
 			
 			Debug.Log(testobject._GameAds);
 			
