@@ -171,6 +171,16 @@ public class PartsRuleTests
         Assert.Equal(start.z - 1f, icon.transform.position.z, 3);
         Assert.Equal(start.x, icon.transform.position.x, 3);
         Assert.InRange(icon.transform.Find("Spinner").eulerAngles.y, 1.9f, 2.1f);
+        // Swiped on the icon and lifted on it: the icon stays, and a later touch elsewhere takes nothing.
+        Play.Wait(5f);
+        Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position) - new Vector3(0f, 18f, 0f), true);
+        Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position) - new Vector3(0f, 18f, 0f), true);
+        Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position) + new Vector3(0f, 18f, 0f), true);
+        Play.Touch(Input.mousePosition, false);
+        Play.Wait(0.3f);
+        Play.Touch(new Vector3(100f, 700f, 0f), true);
+        Play.Touch(new Vector3(100f, 700f, 0f), false);
+        Assert.True(icon.activeSelf);
         Vector3 at = Camera.main.WorldToScreenPoint(icon.transform.position);
         Play.Touch(at, true);
         Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position), true);

@@ -66,7 +66,7 @@ public class PowerUpCollectControls : MonoBehaviour
 					}
 				}
 			}
-			else if(Input.GetMouseButtonUp(0))
+			if(Input.GetMouseButtonUp(0))
 			{
 				ResetValues();
 			}
