@@ -60,7 +60,7 @@ public class PowerUpCollectControls : MonoBehaviour
 					if(hit.collider.name != _nameToCheck)
 					{
                         Time.maximumDeltaTime = 0.01f;
-						gameObject.SetActive(false);
+						_mgHitPowerUp.SetActive(false);
 						Debug.Log("PowerUp Collected");
 						ResetValues();
 					}
