@@ -70,10 +70,10 @@ public class PartsRuleTests
         Dictionary<string, object> data = new Dictionary<string, object>
         {
             { "say", "a \"quote\"\n\\ and \u0001" }, { "on", false }, { "count", 3 },
-            { "list", new ArrayList { new Dictionary<string, object> { { "x", 1.5 } }, new ArrayList(), "s" } },
+            { "list", new ArrayList { new Dictionary<string, object> { { "x", 1.5 } }, new ArrayList(), "s" } }, { "none", null },
         };
         string text = JSONObjectExt.encode(data);
-        Assert.Equal("{\"say\":\"a \\\"quote\\\"\\n\\\\ and \\u0001\",\"on\":false,\"count\":3,\"list\":[{\"x\":1.5},[],\"s\"]}", text);
+        Assert.Equal("{\"say\":\"a \\\"quote\\\"\\n\\\\ and \\u0001\",\"on\":false,\"count\":3,\"list\":[{\"x\":1.5},[],\"s\"],\"none\":null}", text);
         JSONObject decoded = JSONObjectExt.decode(text);
         Assert.Equal(text, decoded.print());
         Assert.Equal("a \"quote\"\n\\ and \u0001", decoded.list[0].str);

@@ -42,9 +42,13 @@ namespace CJSON
         public static JSONObject jsonObjectify(System.Object o)
         {
 
-            // Stays null for any type not matched below, such as a Hashtable, a List<T> or a
-            // decimal, so those values come back as null.
+            // Stays null for a null value and for any type not matched below, such as a Hashtable,
+            // a List<T> or a decimal, so those values come back as null.
             JSONObject jObj = null;
+            if (o == null)
+            {
+                return jObj;
+            }
 
             // Matching is by exact type, so a subclass of ArrayList or a Dictionary<string, int>
             // does not take the container branches.
