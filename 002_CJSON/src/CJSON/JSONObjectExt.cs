@@ -26,7 +26,8 @@ namespace CJSON
         /// </summary>
         public static string encode(System.Object o)
         {
-            JSONObject jObj = jsonObjectify(o);
+            // A root that jsonObjectify leaves null prints as null, as a value inside a container does.
+            JSONObject jObj = jsonObjectify(o) ?? new JSONObject();
             return jObj.print();
         }
 
