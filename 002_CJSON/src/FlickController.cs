@@ -103,7 +103,7 @@ public class FlickController : MonoBehaviour
 						}
 					}
 				}
-				else if(Input.GetMouseButtonUp(0))
+				if(Input.GetMouseButtonUp(0))
 				{
 					ResetValues();
 				}
