@@ -186,7 +186,8 @@ public class GameRuleTests
         Play.Tap("ResumeButton");
         Assert.True(Play.Shows("CounterScreen3(Clone)"));
         Play.Wait(4.7f);
-        Play.Tap("PauseButton");
+        MyInGameElements.instance.OnBackButton();
+        Assert.True(Play.Shows("FentanorPauseScreen(Clone)"));
         Play.Tap("MenuButton");
         Assert.Equal("MainScene", Engine.LoadedLevelName);
         Assert.False(FentaNorConstants._GUILoad);

@@ -81,7 +81,7 @@ public class MyInGameElements : GUIItemsManager
 
 	public override void OnBackButton()
 	{
-		_screenManager.LoadScreen("PauseScreen");
+		_screenManager.LoadScreen(GameHandlerScript.instance._GameModes == GameHandlerScript.GameModes.FentaNor ? "FentanorPauseScreen" : "PauseScreen");
 
 		StatusOfGame.instance.OnGamePause();
 		AudioSource.PlayClipAtPoint(buttonPressClip, Vector3.zero);
