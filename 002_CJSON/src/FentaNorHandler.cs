@@ -93,7 +93,7 @@ public class FentaNorHandler : MonoBehaviour
         {
             GameObject.Find("MyMainPage(Clone)").GetComponent<MyHomeScreenManager>().DisablePly();
         }
-        if (mLowScoreReplayOption)
+        if (mLowScoreReplayOption && GameObject.Find("FentanorGameOverScreen(Clone)"))
         {
             GameObject.Find("FentanorGameOverScreen(Clone)").GetComponent<FentaNorMyGameOverScreen>().DisableButton();
             _PlayAgainLoad = false;
@@ -104,7 +104,7 @@ public class FentaNorHandler : MonoBehaviour
     {
         Debug.Log("FentaNorDelegate: FentaNorHidden");
         Debug.Log("Sam Carter FentaNorHidden");
-        if (mLowScoreReplayOption)
+        if (mLowScoreReplayOption && GameObject.Find("FentanorGameOverScreen(Clone)"))
         {
             _PlayAgainLoad = true;
             GameObject.Find("FentanorGameOverScreen(Clone)").GetComponent<FentaNorMyGameOverScreen>().PlayButtonEnable();
