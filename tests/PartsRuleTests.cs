@@ -41,7 +41,7 @@ public class PartsRuleTests
     }
 
     [Fact]
-    public void EffectsPlayerKeepsItsOwnKeysAndSharesOnePlaybackTime()
+    public void EffectsPlayerKeepsItsOwnKeysAndEachSourceItsPlaybackTime()
     {
         Play.Start(Scenes.Arcade);
         PlayerPrefs.SetInt("SFXVolumeMute", 1);
@@ -54,14 +54,16 @@ public class PartsRuleTests
         Assert.False(effects.GetComponent<AudioSource>().isPlaying);
         effects.PlaySound("Nope");
         Assert.Contains("SFXPlayer :Nope Clip is not Found", Play.Log);
+        Play.Find<MusicPlayer>().PlaySound("GameMusic");
         AudioSource music = Play.Find<MusicPlayer>().GetComponent<AudioSource>();
         music.time = 12f;
         effects.GetComponent<AudioSource>().time = 3f;
         effects.GamePaused();
-        music.time = 20f;
+        Assert.False(music.isPlaying);
         effects.GameResumed();
-        Assert.Equal(0f, music.time);
-        Assert.True(effects.GetComponent<AudioSource>().isPlaying);
+        Assert.True(music.isPlaying);
+        Assert.Equal(12f, music.time);
+        Assert.False(effects.GetComponent<AudioSource>().isPlaying);
     }
 
     [Fact]

@@ -2,8 +2,8 @@
  * Plays sound effects chosen by clip name as one-shots on the AudioSource of the same GameObject,
  * so effects can overlap. Awake restores the saved volume and mute flag from PlayerPrefs, writing
  * defaults when they are absent, and caches the clip names that PlaySound searches. Volume changes
- * and mute toggles are saved at once. GamePaused and GameResumed walk every active AudioSource in
- * the scene and share one saved playback time between them.
+ * and mute toggles are saved at once. GamePaused stops every active AudioSource in the scene and
+ * GameResumed starts those that were playing again, each at its own saved playback time.
  */
 using UnityEngine;
 
@@ -157,9 +157,9 @@ public class SFXPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// One playback time shared across all sources, so only the last value written survives.
+    /// The playback time of each source that was playing when GamePaused stopped it.
     /// </summary>
-    float mfTime;
+    System.Collections.Generic.Dictionary<AudioSource, float> mTimes = new System.Collections.Generic.Dictionary<AudioSource, float>();
     #region This methods are Wake during while Chnaring Scenes
 
     public void GamePaused()
@@ -167,13 +167,14 @@ public class SFXPlayer : MonoBehaviour
         // FindObjectsOfType returns components on active objects only, so sources on inactive
         // objects are left alone.
         AudioSource[] sources = GameObject.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+        mTimes.Clear();
 
-        // Each pass records that source's time into mfTime and stops this component's own source,
-        // so after the loop mfTime holds the time of the last source found.
+        // Each pass records the time of a playing source and stops it.
         foreach (AudioSource audio in sources)
         {
-            mfTime = audio.time;
-            GetComponent<AudioSource>().Stop();
+            if (audio.isPlaying)
+                mTimes[audio] = audio.time;
+            audio.Stop();
         }
 
 
@@ -183,12 +184,14 @@ public class SFXPlayer : MonoBehaviour
     {
         AudioSource[] sources = GameObject.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 
-        // Each pass starts this component's own source and sets the found source's playback time
-        // to the single saved value.
+        // Each pass starts a source that GamePaused stopped again, at the time it had then.
         foreach (AudioSource audio in sources)
         {
-            GetComponent<AudioSource>().Play();
-            audio.time = mfTime;
+            if (mTimes.ContainsKey(audio))
+            {
+                audio.Play();
+                audio.time = mTimes[audio];
+            }
         }
     }
     #endregion
