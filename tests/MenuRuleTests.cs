@@ -104,8 +104,8 @@ public class MenuRuleTests
         Play.Home(Scenes.Arcade);
         Play.Open("TutorialPage1");
         Play.Key();
-        Assert.True(Play.Shows("TutorialPage2(Clone)"));
-        Play.Wait(0.1f);
+        Assert.True(Play.Shows("MyMainPage(Clone)"));
+        Play.Open("TutorialPage2");
         Play.Key();
         Assert.True(Play.Shows("MyMainPage(Clone)"));
         GameManager.instance._ScreenManager._screens.First(s => s.name == "TutorialMain").GetComponent<TutorialPage3>()._ePageType = TutorialPage3.ePageType.OnInfoPage;

@@ -30,7 +30,7 @@ public class TutorialPage1 : GUIItemsManager
 		if (meState == eGUI_ITEMS_MANAGER_STATE.Settled)
 		{
 			AudioSource.PlayClipAtPoint(buttonPressClip, Vector3.zero);
-			_screenManager.LoadScreen("TutorialPage2");
+			_screenManager.LoadScreen("MyMainPage");
 		}
 	}
 }
