@@ -312,7 +312,7 @@ public class JobTests
         Play.Game();
         Play.Touch(new Vector3(240f, 600f, 0f), true);
         Assert.Equal(0.75f, GameObject.Find("IronBoard/LifeBar").GetComponent<Renderer>().material.GetFloat("_Cutoff"), 3);
-        Assert.Equal(Camera.main.ScreenPointToRay(new Vector3(240f, 600f, 0f)).GetPoint(10f), Play.Find<TrailTest>().transform.position);
+        Assert.Equal(Camera.main.ScreenPointToRay(new Vector3(240f, 600f, 0f)).GetPoint(Vector3.Distance(Vector3.zero, Camera.main.transform.position)), Play.Find<TrailTest>().transform.position);
         Play.Touch(new Vector3(240f, 600f, 0f), false);
         StatusOfGame.instance._runningTime = 30f;
         Play.Wait(0.3f);

@@ -25,7 +25,7 @@ public class TrailTest : MonoBehaviour
 			if(Input.GetMouseButton(0))
 			{
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-				myTransform.position = ray.GetPoint(10);
+				myTransform.position = ray.GetPoint(distance);
 			}
 		}
 	}
