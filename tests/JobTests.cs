@@ -116,10 +116,7 @@ public class JobTests
         Assert.Equal("100", Play.Find<MyInGameElements>()._ScoreText.text);
         // A finger that swipes on a bird and lifts on it flicks nothing, then or at the next touch.
         bird = Play.Bird(b => b.transform.position.z < 30f && b.transform.position.z > 20f);
-        Play.Touch(Camera.main.WorldToScreenPoint(bird.transform.position) - new Vector3(0f, 18f, 0f), true);
-        Play.Touch(Camera.main.WorldToScreenPoint(bird.transform.position) - new Vector3(0f, 18f, 0f), true);
-        Play.Touch(Camera.main.WorldToScreenPoint(bird.transform.position) + new Vector3(0f, 18f, 0f), true);
-        Play.Touch(Input.mousePosition, false);
+        Play.SwipeAcross(bird.transform);
         Play.Touch(new Vector3(100f, 700f, 0f), true);
         Assert.False(bird._isFlicked);
         Assert.Equal(100, ScoreManager.instance._currentScore);

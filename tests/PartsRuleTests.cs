@@ -175,10 +175,7 @@ public class PartsRuleTests
         Assert.InRange(icon.transform.Find("Spinner").eulerAngles.y, 1.9f, 2.1f);
         // Swiped on the icon and lifted on it: the icon stays, and a later touch elsewhere takes nothing.
         Play.Wait(5f);
-        Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position) - new Vector3(0f, 18f, 0f), true);
-        Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position) - new Vector3(0f, 18f, 0f), true);
-        Play.Touch(Camera.main.WorldToScreenPoint(icon.transform.position) + new Vector3(0f, 18f, 0f), true);
-        Play.Touch(Input.mousePosition, false);
+        Play.SwipeAcross(icon.transform);
         Play.Wait(0.3f);
         Play.Touch(new Vector3(100f, 700f, 0f), true);
         Play.Touch(new Vector3(100f, 700f, 0f), false);

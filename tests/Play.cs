@@ -84,6 +84,15 @@ public static class Play
         throw new TimeoutException("no bird in flight");
     }
 
+    // Down just below the target, a frame there, then just above it and up: a swipe that ends on it.
+    public static void SwipeAcross(Transform target)
+    {
+        Touch(Camera.main.WorldToScreenPoint(target.position) - new Vector3(0f, 18f, 0f), true);
+        Touch(Camera.main.WorldToScreenPoint(target.position) - new Vector3(0f, 18f, 0f), true);
+        Touch(Camera.main.WorldToScreenPoint(target.position) + new Vector3(0f, 18f, 0f), true);
+        Touch(Input.mousePosition, false);
+    }
+
     // Down on the bird, a frame on it, then away and up.
     public static void Flick(AIManager bird)
     {
