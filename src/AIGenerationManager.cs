@@ -21,7 +21,7 @@ public class AIGenerationManager : MonoBehaviour
 	/// </summary>
 	private float _delay;
 	public float _throwSpeed;
-	private float _mFlastThroughtTime;
+	private float _mLastThrowTime;
 	public GameObject[] _ai;
 	public List<GameObject> _aiList;
 	private GameObject _mloadedAI;
@@ -37,18 +37,18 @@ public class AIGenerationManager : MonoBehaviour
 	{
         // Requires more than one second of running time and non-empty pools, so ReleaseAI never
         // indexes an empty list.
-        if (StatusOfGame.instance._currentState == StatusOfGame._gameStates.RUNNING && Time.time - _mFlastThroughtTime >= _delay && StatusOfGame.instance._runningTime > 1 && _targetList.Count > 0 && _aiList.Count > 0)
+        if (StatusOfGame.instance._currentState == StatusOfGame._gameStates.RUNNING && Time.time - _mLastThrowTime >= _delay && StatusOfGame.instance._runningTime > 1 && _targetList.Count > 0 && _aiList.Count > 0)
 		{
 			ReleaseAI();
 		}
 	}
 	public void ReleaseAI()
 	{
-		_mFlastThroughtTime = Time.time;
-		int _mgenericPoint = UnityEngine.Random.Range(0, _generationPoints.Length);
-		int _mRandomInIndex = UnityEngine.Random.Range(0, _aiList.Count);
-		_mloadedAI = _aiList[_mRandomInIndex];
-        _mloadedAI.transform.position = _generationPoints[_mgenericPoint].position;
+		_mLastThrowTime = Time.time;
+		int _mPointIndex = UnityEngine.Random.Range(0, _generationPoints.Length);
+		int _mAIIndex = UnityEngine.Random.Range(0, _aiList.Count);
+		_mloadedAI = _aiList[_mAIIndex];
+        _mloadedAI.transform.position = _generationPoints[_mPointIndex].position;
 		_mloadedAI.transform.rotation = Quaternion.identity;
         _mloadedAI.GetComponent<Rigidbody>().isKinematic = false;
         _mloadedAI.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
@@ -60,23 +60,23 @@ public class AIGenerationManager : MonoBehaviour
 		// The launched bird leaves the pool, so it cannot be picked again until it is re-added to
 		// _aiList.
 		_aiList.Remove(_mloadedAI);
-		int _targetAICount = UnityEngine.Random.Range(0, _targetList.Count);
+		int _mTargetIndex = UnityEngine.Random.Range(0, _targetList.Count);
 		if(_myAIManager._typeOfAI == AIManager._aiType.NORMAL)
 		{
 			// The computed speed is applied along the spawn point's forward direction, which Init
 			// tilted upward by _angle.
-			_throwSpeed = ProjectileVelocity.InitialVelocity(_targetList[_targetAICount].transform.position, _generationPoints[_mgenericPoint], _angle);
-			_mloadedAI.GetComponent<Rigidbody>().velocity = _generationPoints[_mgenericPoint].forward * _throwSpeed;
+			_throwSpeed = ProjectileVelocity.InitialVelocity(_targetList[_mTargetIndex].transform.position, _generationPoints[_mPointIndex], _angle);
+			_mloadedAI.GetComponent<Rigidbody>().velocity = _generationPoints[_mPointIndex].forward * _throwSpeed;
 		}
 		else
 		{
-			float _distance = Vector3.Distance(_targetList[_targetAICount].transform.position, _generationPoints[_mgenericPoint].position);
+			float _distance = Vector3.Distance(_targetList[_mTargetIndex].transform.position, _generationPoints[_mPointIndex].position);
 			// A straight flight covers the distance in _straightTime seconds; for example, a
 			// target 12 units away with _straightTime 2 gives a speed of 6. Gravity is turned off
 			// so the bird stays on that line.
 			_throwSpeed = _distance / _straightTime;
 			_mloadedAI.GetComponent<Rigidbody>().useGravity = false;
-			_mloadedAI.GetComponent<Rigidbody>().velocity = (_targetList[_targetAICount].transform.position - _generationPoints[_mgenericPoint].position).normalized * _throwSpeed;
+			_mloadedAI.GetComponent<Rigidbody>().velocity = (_targetList[_mTargetIndex].transform.position - _generationPoints[_mPointIndex].position).normalized * _throwSpeed;
 		}
 		// With float arguments, Random.Range can return both bounds.
 		_delay = UnityEngine.Random.Range(_minimumDelay, _maximumDelay);
