@@ -255,7 +255,7 @@ public static class Scenes
         home.HelpBtn = Button(page, "HelpButton", 0.5f, 0.64f).gameObject;
         home.SoundBtn = Button(page, "SoundButton", 0.5f, 0.56f).gameObject;
         home._BackButton = Button(page, "Back", 0.5f, 0.48f).gameObject;
-        // In the tournament the back button waits for BackButttonEnable.
+        // In the tournament the back button waits for BackButtonEnable.
         home._BackButton.GetComponent<GUIItemButton>().enabled = !tournament;
         home._TutorialsOn = Button(page, "TutorialsOn", 0.5f, 0.4f).gameObject;
         home._TutorialsOff = Button(page, "TutorialsOff", 0.5f, 0.4f).gameObject;

@@ -253,7 +253,7 @@ public class AIManager : MonoBehaviour
 	{
 		return isCollided;
 	}
-	public float GetLestCollisionTime()
+	public float GetLastCollisionTime()
 	{
 		return _collisionTime;
 	}

@@ -8,10 +8,10 @@ public class CrackedEggs : MonoBehaviour {
     void Start()
     {
         AudioSource.PlayClipAtPoint(_crackSound, Vector3.zero);
-        GanerateEggLiquid();
+        GenerateEggLiquid();
     }
 
-    void GanerateEggLiquid()
+    void GenerateEggLiquid()
     {
         Vector3 _position = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 _location = new Vector3(_position.x / Screen.width,

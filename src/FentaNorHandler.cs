@@ -91,7 +91,7 @@ public class FentaNorHandler : MonoBehaviour
         // that screen is not open, the call is skipped.
         if (GameObject.Find("MyMainPage(Clone)"))
         {
-            GameObject.Find("MyMainPage(Clone)").GetComponent<MyHomeScreenManager>().DisablePly();
+            GameObject.Find("MyMainPage(Clone)").GetComponent<MyHomeScreenManager>().DisablePlay();
         }
         if (mLowScoreReplayOption && GameObject.Find("FentanorGameOverScreen(Clone)"))
         {
@@ -120,7 +120,7 @@ public class FentaNorHandler : MonoBehaviour
 
         if (GameObject.Find("MyMainPage(Clone)"))
         {
-            GameObject.Find("MyMainPage(Clone)").GetComponent<MyHomeScreenManager>().EnablePly();
+            GameObject.Find("MyMainPage(Clone)").GetComponent<MyHomeScreenManager>().EnablePlay();
             
         }
         // Zero means the menu has not been counted since the mode was entered; GameSceneHandler
@@ -152,7 +152,7 @@ public class FentaNorHandler : MonoBehaviour
             {
                 mLowScoreReplayOption = true;
                 _PlayAgainLoad = true;
-                GameObject.Find("FentanorGameOverScreen(Clone)").GetComponent<FentaNorMyGameOverScreen>().EnableButtton();
+                GameObject.Find("FentanorGameOverScreen(Clone)").GetComponent<FentaNorMyGameOverScreen>().EnableButton();
             }
         }
     }

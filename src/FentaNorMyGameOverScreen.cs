@@ -57,7 +57,7 @@ public class FentaNorMyGameOverScreen : GUIItemsManager
     }
     public void PlayButtonEnable()
     {
-        // Does nothing unless FentaNorHandler has marked a replay as loadable. EnableButtton calls
+        // Does nothing unless FentaNorHandler has marked a replay as loadable. EnableButton calls
         // this after 2 s, so a Shown callback arriving within that delay clears the flag and keeps
         // the button hidden.
         if (FentaNorHandler.Instance._PlayAgainLoad)
@@ -67,7 +67,7 @@ public class FentaNorMyGameOverScreen : GUIItemsManager
             _PlayButton.GetComponent<GUIItemButton>().enabled = true;        
         }
     }
-    public void EnableButtton()
+    public void EnableButton()
     {
         Invoke("PlayButtonEnable", 2f);
     }

@@ -76,13 +76,13 @@ public class MyGameOverScreen : GUIItemsManager
 			AudioListener.volume = 0;
         }
 		
-		Invoke("Customcunditions",0.2f);
+		Invoke("CustomConditions",0.2f);
 }
 
 
 
 
-	void Customcunditions()
+	void CustomConditions()
 	{
 	
 		switch(ExternalInterfaceHandler.Instance.BuildType)

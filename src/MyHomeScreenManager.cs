@@ -74,11 +74,11 @@ public class MyHomeScreenManager : GUIItemsManager
 
  		ScoreManager.instance._currentScore = 0;
 
-			Invoke("FentanorCkeckCondition",0);
+			Invoke("FentanorCheckCondition",0);
 		
 		if(GameSceneHandler.Instance._eGameStates == GameSceneHandler.eGameStates.M_Sports_Mode)
 		{
-			Invoke("BackButttonEnable",2f);
+			Invoke("BackButtonEnable",2f);
 			Invoke("DisableLoadingIndicator",10f);
 
 		}
@@ -112,12 +112,12 @@ public class MyHomeScreenManager : GUIItemsManager
 		_PlayBtn.GetComponent<GUITexture>().enabled = false;
 	}
 
-	public void BackButttonEnable()
+	public void BackButtonEnable()
 	{
 		_BackButton.GetComponent<GUIItemButton>().enabled = true;
 	}
 
-		public void EnablePly()
+		public void EnablePlay()
 	{
 		_PlayBtn.gameObject.SetActive(true);
 		_PlayBtn.GetComponent<GUITexture>().enabled = true;
@@ -125,12 +125,12 @@ public class MyHomeScreenManager : GUIItemsManager
 		_PlayBtn.texture = _PlayTexture;
 	}
 	
-	public void DisablePly()
+	public void DisablePlay()
 	{
 		PlayBtn.SetActive(false);
 	}
 
-	void FentanorCkeckCondition()
+	void FentanorCheckCondition()
 	{
 	if(GameHandlerScript.instance._GameModes == GameHandlerScript.GameModes.FentaNor)
 		{

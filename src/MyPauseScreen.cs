@@ -52,9 +52,9 @@ public class MyPauseScreen : GUIItemsManager
             _SoundImage.texture = _SoundImageArr[1];
             AudioListener.volume = 0f;
         }
-        Invoke("Customcunditions", 0.2f);
+        Invoke("CustomConditions", 0.2f);
     }
-    void  Customcunditions()
+    void  CustomConditions()
     {
         switch (ExternalInterfaceHandler.Instance.BuildType)
         {
