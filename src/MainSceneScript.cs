@@ -164,7 +164,7 @@ public class MainSceneScript : GUIItemsManager
         gamemusic.Play();                         //sound when game starts
     }
 
-    private void OnReciever(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
+    private void OnReceiver(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
     {
         if (strResult == "true")
         {

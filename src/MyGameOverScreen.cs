@@ -182,11 +182,11 @@ public class MyGameOverScreen : GUIItemsManager
 			}
 			else if(item.name == "RemoveAdds")
 			{
-				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable,"1",OnReciever);
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable,"1",OnReceiver);
 			}
 			else if(item.name == "PowerUpPurchase")
 			{
-				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable,"1",OnReciever);
+				ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable,"1",OnReceiver);
 			}
 			else if(item.name == "MenuButton")
 			{
@@ -233,7 +233,7 @@ public class MyGameOverScreen : GUIItemsManager
 		
 		GUIStyle _guiStyle;
 
-		void OnReciever(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
+		void OnReceiver(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
 	{
 		switch(eReq)
 		{

@@ -302,7 +302,7 @@ public class MyHomeScreenManager : GUIItemsManager
 	}
 
 	
-		void OnReciever(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
+		void OnReceiver(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
 	{
 		switch(eReq)
 		{

@@ -178,11 +178,11 @@ public class MyPauseScreen : GUIItemsManager
             }
             else if (item.name == "RemoveAdds")
             {
-                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable, "1", OnReciever);
+                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable, "1", OnReceiver);
             }
             else if (item.name == "PowerUpPurchase")
             {
-                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable, "1", OnReciever);
+                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable, "1", OnReceiver);
             }
             else if (item.name == "HelpButton")
             {
@@ -213,7 +213,7 @@ public class MyPauseScreen : GUIItemsManager
 			}
         }
     }
-    private void OnReciever(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
+    private void OnReceiver(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
     {
         if (strResult == "true")
         {

@@ -39,12 +39,12 @@ public class ReviveScript : GUIItemsManager {
             }
             else if(item.name == "PowerUpPurchase")
             {
-                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable,"1",OnReciever);
+                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppConsumable,"1",OnReceiver);
             }
         }
     }
 
-    void OnReciever(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
+    void OnReceiver(eEXTERNAL_REQ_TYPE eReq, string strData, string strResult)
     {
         if (strResult == "true")
         {
