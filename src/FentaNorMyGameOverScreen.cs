@@ -10,7 +10,7 @@ using UnityEngine;
 public class FentaNorMyGameOverScreen : GUIItemsManager
 {
 	public AudioClip buttonPressClip;
-	private float laadTime;
+	private float loadTime;
 	public float delay;
 	public GUIText _CurrentScore;
 	
@@ -46,7 +46,7 @@ public class FentaNorMyGameOverScreen : GUIItemsManager
 	{
 		Init();
 		_CurrentScore.text = ScoreManager.instance.GetScore().ToString();
-		laadTime=Time.time;
+		loadTime=Time.time;
         ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads, string.Empty, null);
         
 	}

@@ -108,31 +108,31 @@ public class GameAdsHandler: MonoBehaviour
 		}
 		else if (jsonString.ToString() != "null") 
 		{
-			ParseJSON testobject  = new ParseJSON();
+			ParseJSON parsed  = new ParseJSON();
 
 			// GameAds, This is for Free and Paid game types. Text that is no JSON, or that lacks
 			// the field, leaves it empty, so both keys below stay unset and scene 1 still loads.
 			try
 			{
-				JsonData jsonvale = JsonMapper.ToObject(jsonString);
-				testobject._GameAds = jsonvale["ads"].ToString();
+				JsonData jsonValue = JsonMapper.ToObject(jsonString);
+				parsed._GameAds = jsonValue["ads"].ToString();
 			}
 			catch (Exception)
 			{
 			}
 			
-			Debug.Log(testobject._GameAds);
+			Debug.Log(parsed._GameAds);
 			
 			// The field is compared with the capitalized text of a .NET bool, so a JSON true or
 			// false matches; any other value leaves both keys below unset.
-			if(testobject._GameAds == "True")
+			if(parsed._GameAds == "True")
 			{
 				if (_DebugMode) 
 				{
 					Debug.Log("Free Game");
 				}
 			}
-			else if(testobject._GameAds == "False")
+			else if(parsed._GameAds == "False")
 			{
 				if (_DebugMode) 
 				{

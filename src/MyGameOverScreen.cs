@@ -22,7 +22,7 @@ public class MyGameOverScreen : GUIItemsManager
 	public AudioClip onGameStartClip;
 
 
-	float laadTime;
+	float loadTime;
 	public float delay;
 
 		bool changed = false;
@@ -124,7 +124,7 @@ public class MyGameOverScreen : GUIItemsManager
 		
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads,"3",null);
 
-		laadTime = Time.time;
+		loadTime = Time.time;
 
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Bottom_Ads,string.Empty,null);
 
