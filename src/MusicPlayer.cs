@@ -101,23 +101,23 @@ public class MusicPlayer : MonoBehaviour
             Debug.Log("Add Music Clip in Array First");
             return;
         }
-        bool isFounded = false;
-        int isFoundedIndex = 0;
+        bool isFound = false;
+        int foundIndex = 0;
         // The loop does not break, so if two clips share a name the last one wins; an unknown name
-        // leaves isFounded false and only logs.
+        // leaves isFound false and only logs.
         for (int i = 0; i < _ClipNames.Length; i++)
         {
             if (_ClipNames[i] == fileName)
             {
-                isFounded = true;
-                isFoundedIndex = i;
+                isFound = true;
+                foundIndex = i;
             }
         }
-        if (isFounded)
+        if (isFound)
         {
             // The clip is assigned even while muted, so a later toggle to unmuted plays this
             // track.
-            GetComponent<AudioSource>().clip = _BGMusicArray[isFoundedIndex];
+            GetComponent<AudioSource>().clip = _BGMusicArray[foundIndex];
             if (!mbMute)
             {
                 // The per-call volume scales the saved volume, for example 0.5 times 0.8 gives
@@ -169,7 +169,7 @@ public class MusicPlayer : MonoBehaviour
         mbSlowDown = pState;
     }
 
-    #region This methods are Wake during while Chnaring Scenes
+    #region This methods are Wake during while Changing Scenes
 
     public void GamePaused()
     {

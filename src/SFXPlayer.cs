@@ -93,26 +93,26 @@ public class SFXPlayer : MonoBehaviour
             Debug.Log("Add SFX Clip in Array First");
             return;
         }
-        bool isFounded = false;
-        int isFoundedIndex = 0;
+        bool isFound = false;
+        int foundIndex = 0;
         // Without a break, the last clip with a matching name is used.
         for (int i = 0; i < _ClipNames.Length; i++)
         {
             if (_ClipNames[i] == fileName)
             {
-                isFounded = true;
-                isFoundedIndex = i;
+                isFound = true;
+                foundIndex = i;
             }
         }
 
-        if (isFounded)
+        if (isFound)
         {
             // While muted, a found clip is simply skipped and nothing is queued.
             if (!mbMute)
             {
                 // PlayOneShot leaves the source's clip unchanged, so several effects can sound at
                 // once; the volume scale is pVolume times _Volume, for example 1 and 0.6 give 0.6.
-                GetComponent<AudioSource>().PlayOneShot(_SFXArray[isFoundedIndex], pVolume * _Volume);
+                GetComponent<AudioSource>().PlayOneShot(_SFXArray[foundIndex], pVolume * _Volume);
             }
         }
         else
@@ -160,7 +160,7 @@ public class SFXPlayer : MonoBehaviour
     /// The playback time of each source that was playing when GamePaused stopped it.
     /// </summary>
     System.Collections.Generic.Dictionary<AudioSource, float> mTimes = new System.Collections.Generic.Dictionary<AudioSource, float>();
-    #region This methods are Wake during while Chnaring Scenes
+    #region This methods are Wake during while Changing Scenes
 
     public void GamePaused()
     {
