@@ -1,15 +1,12 @@
 using System;
+using UnityEngine;
 
 [Serializable]
-public class LifeBar : global::UnityEngine.MonoBehaviour 
+public class LifeBar : MonoBehaviour 
 {
-	public LifeBar ()
-	{
-	}
-	
 	public virtual void Update ()
 	{
-		this.GetComponent<global::UnityEngine.Renderer>().material.SetFloat("_Cutoff", global::UnityEngine.Mathf.InverseLerp(0, global::UnityEngine.Screen.height, global::UnityEngine.Input.mousePosition.y));
+		GetComponent<Renderer>().material.SetFloat("_Cutoff", Mathf.InverseLerp(0, Screen.height, Input.mousePosition.y));
 	}
 	
 	public virtual void Main ()
