@@ -30,8 +30,7 @@ public class AIHitEffect : MonoBehaviour
 
 	void Update () 
 	{
-		float _mpresentTime = Time.time;
-		if(_mpresentTime - _mStartTime >= _destroyTime)
+		if(Time.time - _mStartTime >= _destroyTime)
 		{
 			Destroy(gameObject);
 		}

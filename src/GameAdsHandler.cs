@@ -70,8 +70,7 @@ public class GameAdsHandler: MonoBehaviour
 		
 	IEnumerator GameAdsStatus()
 	{
-		string url = _GameLink;
-		WWW www = new WWW(url);
+		WWW www = new WWW(_GameLink);
 		yield return www;
 
 		if (www.error == null)

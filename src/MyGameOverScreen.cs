@@ -58,9 +58,7 @@ public class MyGameOverScreen : GUIItemsManager
 			_RemoveAdsButton.gameObject.SetActive(false);
 		}
 
-		int b = PlayerPrefs.GetInt("Help");
-		
-		if (b == 1) {
+		if (PlayerPrefs.GetInt("Help") == 1) {
 			_HelpImage.texture = _ImageArr[1];				
 		}
 		else{

@@ -53,9 +53,7 @@ public class MyHomeScreenManager : GUIItemsManager
 		}
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.GoogleAnalyticsScreen,"Home",null);
 		
-		int b = PlayerPrefs.GetInt("Help");
-		
-		if (b == 1) {
+		if (PlayerPrefs.GetInt("Help") == 1) {
 			_HelpImage.texture = _ImageArr[0];				
 		}
 		else{

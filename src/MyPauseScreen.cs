@@ -31,8 +31,7 @@ public class MyPauseScreen : GUIItemsManager
             }
             _Leaderboard.gameObject.SetActive(false);
         }
-       int HelpValue = PlayerPrefs.GetInt("Help");
-        if (HelpValue == 1)
+        if (PlayerPrefs.GetInt("Help") == 1)
         {
         
             _HelpImage.texture = _ImageArr[1];

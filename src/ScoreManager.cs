@@ -17,7 +17,6 @@ public class ScoreManager : MonoBehaviour {
     public int _scoreMultiplier = 1;
     public int _currentScore = 0;
     public int _bestScore;
-    private float _mTempCurrentScore = 0;
     private float _mCheckValue = 10000f;
     public SuperFlickManager _superFlickManager;
 
@@ -39,9 +38,8 @@ public class ScoreManager : MonoBehaviour {
     public void AddScore(int _mScoreToAdd,int _mBonusPoints)
     {
         _currentScore = _currentScore + (_mScoreToAdd*_scoreMultiplier)+_mBonusPoints;
-        _mTempCurrentScore = (float)_currentScore;
 
-        if (_mTempCurrentScore / _mCheckValue >= 1)
+        if (_currentScore / _mCheckValue >= 1)
         {
             _mCheckValue = _mCheckValue + 10000;
             _superFlickManager.AddAttemptsToUse();

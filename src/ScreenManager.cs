@@ -35,7 +35,7 @@ public class ScreenManager : MonoBehaviour
 		{
 			mCurrentScreen.GetComponent<GUIItemsManager>().Exit();
 		}
-		mCurrentScreen = (GameObject)Instantiate(prefab);
+		mCurrentScreen = Instantiate(prefab);
 		foreach (GUIItemsManager screen in mCurrentScreen.GetComponentsInChildren<GUIItemsManager>())
 		{
 			screen._screenManager = this;

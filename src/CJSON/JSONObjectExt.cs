@@ -33,8 +33,7 @@ namespace CJSON
 
         public static JSONObject decode(string encodedStr)
         {
-            JSONObject jObj = new JSONObject(encodedStr);
-            return jObj;
+            return new JSONObject(encodedStr);
         }
 
         /// <summary>
