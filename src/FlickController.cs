@@ -4,8 +4,8 @@ public class FlickController : MonoBehaviour
 {
 	public ScoreManager _scoreManager;
 	public float _swipeDistance;
-	private Vector3 _mfStartTouchPosition;
-	private Vector3 _mfCurrentTouchPosition;
+	private Vector3 _mStartTouchPosition;
+	private Vector3 _mCurrentTouchPosition;
 	Ray ray;
 	RaycastHit hit;
 	private bool _mbAiTouch;
@@ -37,15 +37,15 @@ public class FlickController : MonoBehaviour
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
-					_mfStartTouchPosition = Input.mousePosition;
+					_mStartTouchPosition = Input.mousePosition;
 					_mCurrentState = _flickStates.ACTIVE;
 				}
 			}
 			else if(_mCurrentState == _flickStates.ACTIVE)
 			{
-				_mfCurrentTouchPosition = Input.mousePosition;
+				_mCurrentTouchPosition = Input.mousePosition;
 
-				ray = Camera.main.ScreenPointToRay(_mfCurrentTouchPosition);
+				ray = Camera.main.ScreenPointToRay(_mCurrentTouchPosition);
 				if(Physics.Raycast(ray.origin, ray.direction, out hit))
 				{
 					if(hit.collider.tag == "AI")
@@ -56,7 +56,7 @@ public class FlickController : MonoBehaviour
 					}
 				}
 
-				if(_mbAiTouch && Vector3.Distance(_mfCurrentTouchPosition, _mfStartTouchPosition) >= _swipeDistance)
+				if(_mbAiTouch && Vector3.Distance(_mCurrentTouchPosition, _mStartTouchPosition) >= _swipeDistance)
 				{
 					if(Physics.Raycast(ray.origin, ray.direction, out hit))
 					{
@@ -112,7 +112,7 @@ public class FlickController : MonoBehaviour
 	}
 	void ResetValues()
 	{
-		_mfCurrentTouchPosition = _mfStartTouchPosition = Vector3.zero;
+		_mCurrentTouchPosition = _mStartTouchPosition = Vector3.zero;
 		_mCurrentState = _flickStates.IDLE;
 		_mbAiTouch = false;
 	}

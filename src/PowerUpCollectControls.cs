@@ -3,8 +3,8 @@ using UnityEngine;
 public class PowerUpCollectControls : MonoBehaviour 
 {
 	public float _swipeDistance;
-	private Vector3 _mfStartTouchPosition;
-	private Vector3 _mfCurrentTouchPosition;
+	private Vector3 _mStartTouchPosition;
+	private Vector3 _mCurrentTouchPosition;
 	Ray ray;
 	RaycastHit hit;
 	private bool _mbPowerUpTouch;
@@ -34,15 +34,15 @@ public class PowerUpCollectControls : MonoBehaviour
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
-				_mfStartTouchPosition = Input.mousePosition;
+				_mStartTouchPosition = Input.mousePosition;
 				_mCurrentState = _flickStates.ACTIVE;
 			}
 		}
 		else if(_mCurrentState == _flickStates.ACTIVE)
 		{
-			_mfCurrentTouchPosition = Input.mousePosition;
+			_mCurrentTouchPosition = Input.mousePosition;
 			
-			ray = Camera.main.ScreenPointToRay(_mfCurrentTouchPosition);
+			ray = Camera.main.ScreenPointToRay(_mCurrentTouchPosition);
 			if(Physics.Raycast(ray.origin, ray.direction, out hit))
 			{
 				if(hit.collider.name == _nameToCheck)
@@ -53,7 +53,7 @@ public class PowerUpCollectControls : MonoBehaviour
 				}
 			}
 			
-			if(_mbPowerUpTouch && Vector3.Distance(_mfCurrentTouchPosition, _mfStartTouchPosition) >= _swipeDistance)
+			if(_mbPowerUpTouch && Vector3.Distance(_mCurrentTouchPosition, _mStartTouchPosition) >= _swipeDistance)
 			{
 				if(Physics.Raycast(ray.origin, ray.direction, out hit))
 				{
@@ -77,7 +77,7 @@ public class PowerUpCollectControls : MonoBehaviour
 
 	void ResetValues()
 	{
-		_mfCurrentTouchPosition = _mfStartTouchPosition = Vector3.zero;
+		_mCurrentTouchPosition = _mStartTouchPosition = Vector3.zero;
 		_mCurrentState = _flickStates.IDLE;
 		_mbPowerUpTouch = false;
 	}
