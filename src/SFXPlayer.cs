@@ -5,6 +5,7 @@
  * and mute toggles are saved at once. GamePaused stops every active AudioSource in the scene and
  * GameResumed starts those that were playing again, each at its own saved playback time.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SFXPlayer : MonoBehaviour
@@ -159,7 +160,7 @@ public class SFXPlayer : MonoBehaviour
     /// <summary>
     /// The playback time of each source that was playing when GamePaused stopped it.
     /// </summary>
-    System.Collections.Generic.Dictionary<AudioSource, float> mTimes = new System.Collections.Generic.Dictionary<AudioSource, float>();
+    Dictionary<AudioSource, float> mTimes = new Dictionary<AudioSource, float>();
     #region This methods are Wake during while Changing Scenes
 
     public void GamePaused()
